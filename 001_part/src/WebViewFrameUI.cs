@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// 网页查看器
+/// </summary>
+public class WebViewFrameUI : UIScene {
+}
