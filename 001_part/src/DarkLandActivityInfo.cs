@@ -48,7 +48,7 @@ public class DarkLandActivityInfo : MonoBehaviour
 
 	void SendAddTimeMsg ()
 	{
-		
+		Connection.Send ("DarkLandAddTime");
 	}
 
 	void SetBuyTimeAvailable (bool value)

@@ -981,7 +981,7 @@ public class LoginServerListPanel : UIScene
                     // Only the first recommended server becomes the default selection. After that,
                     // m_selectedserver is set and the later matches only fill the tab. The
                     // selection is taken only when there was no restored server.
-                    if (m_lastSelectedLS == null)
+                    if (m_lastSelectedLS == null && !isFinded)
                     {
                         m_curShowType = ServerMainType.RECOMMEND;
                         m_curShowGroup = GetGroupIDFromServer(tempCurInfo);

@@ -1,0 +1,9 @@
+namespace Common.GameManager
+{
+    /// <summary>
+    /// The game scene that owns a screen.
+    /// </summary>
+    public interface IGameScene
+    {
+    }
+}

@@ -1,0 +1,7 @@
+public class LocalVersion
+{
+    /// <summary>
+    /// True in a developer build.
+    /// </summary>
+    public bool developer;
+}
