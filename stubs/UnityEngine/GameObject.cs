@@ -63,7 +63,7 @@ namespace UnityEngine
         {
             string[] parts = path.Split(new[] { '/' }, 2);
             GameObject root = Engine.roots.Find(go => go.name == parts[0]);
-            Transform found = root == null || parts.Length == 1 ? (root != null ? root.transform : null) : root.transform.Find(parts[1]);
+            Transform found = root == null ? null : parts.Length == 1 ? root.transform : root.transform.Find(parts[1]);
             return found != null && found.gameObject.activeInHierarchy ? found.gameObject : null;
         }
 
