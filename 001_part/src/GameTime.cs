@@ -7,6 +7,6 @@ public static class GameTime
     {
         min = time / 60;
         sec = time % 60;
-        newTime = min * 60 + sec;
+        newTime = time;
     }
 }
