@@ -180,4 +180,15 @@ public class LoginServerListPanelTests : HostTest
         Assert.Equal(new[] { "20240201" }, Children(Servers));
         Assert.True(On(Servers + "20240201"));
     }
+
+    [Fact]
+    public void ListAssignedAgainIsNotListedTwice()
+    {
+        List<ServerListLauncher.LSInfo> list = Program.ReadServerList("serverlist.json");
+        LoginServerListPanel panel = Program.OpenPanel(list);
+        panel.loginServerList = list;
+        Run("click " + Panel + "Contents/More_Server/Button");
+
+        Assert.Equal(8, Children(Servers).Count);
+    }
 }

@@ -906,6 +906,8 @@ public class LoginServerListPanel : UIScene
             // and RefSetCurrentLSInfo look servers up in tempServerComponentInfos. Built any
             // later, every lookup would fall back to group 0.
             tempServerComponentInfos = CreateGroupedServerListInfo();
+            // The tabs are filled afresh on every build, so a list assigned again is not added twice.
+            m_groupedServerListComponentInfos = null;
 
             // 根据存储在本地的上次进入游戏的Server信息查找目标Server进行首选推荐
             for (int i = 0, length = loginServerList.Count; i < length; i++)
