@@ -324,9 +324,9 @@ public class LoginServerListPanel : UIScene
     }
 
     /// <summary>
-    /// Decides whether the chosen server may be entered. Despite its name, isServerMaintain is true
-    /// when the server is open, meaning neither MAINTAIN nor QAVISIBLE appears. A closed server is
-    /// let in only with an access key that passes CheckWhiteKey.
+    /// Decides whether the chosen server may be entered. isServerOpen is true when neither
+    /// MAINTAIN nor QAVISIBLE appears. A closed server is let in only with an access key that
+    /// passes CheckWhiteKey.
     /// </summary>
     private bool TargetServerAvailable(GameLauncher.ServerListLauncher.LSInfo selectedserver)
     {
@@ -350,7 +350,7 @@ public class LoginServerListPanel : UIScene
         }
 
         // accessible Vrf
-        bool isServerMaintain = false;
+        bool isServerOpen = false;
         bool hasWhiteKey = false;
         bool whiteKeyCheckSuccess = false;
         bool accessible = true;
@@ -358,11 +358,11 @@ public class LoginServerListPanel : UIScene
         if (states.Contains((int)LoginServerState.LS_STATUS_MAINTAIN) || states.Contains((int)LoginServerState.LS_STATUS_QAVISIBLE))
         {
             LoginLogic.LogToFile("Selected Server Is Maintain or QAVisible");
-            isServerMaintain = false;
+            isServerOpen = false;
         }
         else
         {
-            isServerMaintain = true;
+            isServerOpen = true;
         }
 
         string whiteKey = selectedserver.white_key;
@@ -380,11 +380,11 @@ public class LoginServerListPanel : UIScene
             }
         }
 
-        if ((isServerMaintain))
+        if ((isServerOpen))
         {
             accessible = true;
         }
-        else if (!isServerMaintain && hasWhiteKey != false && whiteKeyCheckSuccess != false)
+        else if (!isServerOpen && hasWhiteKey != false && whiteKeyCheckSuccess != false)
         {
             accessible = true;
         }
@@ -407,7 +407,7 @@ public class LoginServerListPanel : UIScene
         {
             // The extra-closed hint is shown only for MAINTAIN. A server closed only because of
             // QAVISIBLE, or one whose key check failed, gets the generic closed message.
-            if (!isServerMaintain && states.Contains((int)LoginServerState.LS_STATUS_MAINTAIN))
+            if (!isServerOpen && states.Contains((int)LoginServerState.LS_STATUS_MAINTAIN))
             {
                 showExtraCatain = true;
                 ShowMaintenanceMsgBox(TextManager.GetText_S(TextDef.Login_ServerSelect_ExtraClosedHint));
